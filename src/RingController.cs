@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RingController : MonoBehaviour {
+
+	void OnTriggerEnter(Collider target) {
+		if (target.CompareTag ("Player")) {
+		}
+	}
+}
