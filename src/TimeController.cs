@@ -66,22 +66,13 @@ public class TimeController : MonoBehaviour
 	{
 		int psd = 60;
 		VariableManager.instance.Seconds = VariableManager.instance.Seconds - 5;
-		// Borrows from minutes: 1:02 minus 5 gives 0:57. If no minute is left after the borrow,
-		// the clock clamps to 0 and the game ends.
+		// Borrows from minutes: 1:02 minus 5 gives 0:57. If no minute is left to borrow, the
+		// clock clamps to 0 and the game ends.
 		if (VariableManager.instance.Seconds < 0)
 		{
 			if (VariableManager.instance.minutes > 0)
 			{
 				VariableManager.instance.minutes--;
-			}
-
-			else 
-			{
-				VariableManager.instance.minutes = 0;
-			}
-
-			if (VariableManager.instance.minutes > 0)
-			{
 				psd = psd + VariableManager.instance.Seconds;
 				VariableManager.instance.Seconds = psd;
 			}
