@@ -15,7 +15,7 @@ public class RBController : MonoBehaviour {
 	void Update () {
 		// Holds the body still and upright while the flag is set, except after game over so it can
 		// fall.
-		if (VariableManager.instance.RBKinematic && !VariableManager.instance.isGameOver) {
+		if (VariableManager.instance.isPaused && !VariableManager.instance.isGameOver) {
 			_rb.isKinematic = true;
 			transform.eulerAngles = new Vector3 (0f, 0f, 0f);
 		} else {
