@@ -88,7 +88,7 @@ public static class Host
     /// <summary>
     /// The newest active object of that name, else the newest inactive one.
     /// </summary>
-    static GameObject Named(string name)
+    public static GameObject Named(string name)
     {
         return GameObject.Find(name) ?? Engine.Objects.LastOrDefault(o => o.name == name);
     }

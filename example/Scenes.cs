@@ -122,10 +122,10 @@ public static class Scenes
         Add<BottleDestruble>(glass, "bottleChild", new[] { Obj("Shard1", active: false, parent: shards), Obj("Shard2", active: false, parent: shards) });
         Obj("BottleParent", parent: glass);
         GameObject[] stacks = { Template("BarrelStack1"), Template("BarrelStack2") };
+        Barrel("BottleBlast", stacks[0]).tag = "BlastBarrel";
         Barrel("Bottle1", stacks[0]);
         Barrel("Bottle2", stacks[0]);
         Barrel("Bottle3", stacks[0]);
-        Barrel("BottleBlast", stacks[1]).tag = "BlastBarrel";
         glass.transform.SetParent(stacks[1].transform);
         Barrel("Bottle4", stacks[1]);
 

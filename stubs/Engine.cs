@@ -210,10 +210,9 @@ namespace UnityEngine
         /// Deep copy of a template: the root is named "(Clone)", references inside the copy point at
         /// the copy, and its scripts wake.
         /// </summary>
-        internal static Object Clone(Object original, Action<Transform> place)
+        internal static GameObject Clone(GameObject source, Action<Transform> place)
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
             GameObject root = Copy(source, map);
             root.name = source.name + "(Clone)";
             foreach (Component component in map.Values.OfType<Component>().Where(c => !(c is Transform)))
@@ -241,7 +240,7 @@ namespace UnityEngine
             }
             place?.Invoke(root.transform);
             Wake(Hierarchy(root).ToList());
-            return map[original];
+            return root;
         }
 
         static GameObject Copy(GameObject source, Dictionary<Object, Object> map)

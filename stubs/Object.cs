@@ -42,12 +42,12 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Engine.Clone(original, null);
+            return (T)(Object)Engine.Clone((GameObject)(Object)original, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return (T)Engine.Clone(original, root =>
+            return (T)(Object)Engine.Clone((GameObject)(Object)original, root =>
             {
                 root.position = position;
                 root.rotation = rotation;
@@ -81,7 +81,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
