@@ -119,7 +119,7 @@ namespace UnityEngine
             Time.deltaTime = FrameTime * Time.timeScale;
             List<MonoBehaviour> scripts = objects.Where(o => o.activeInHierarchy)
                 .SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToList();
-            foreach (MonoBehaviour script in scripts.Where(s => !s.started))
+            foreach (MonoBehaviour script in scripts.Where(s => !s.started && !s.destroyed))
             {
                 script.started = true;
                 Call(script, "Start", null);
