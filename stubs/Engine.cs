@@ -109,7 +109,8 @@ namespace UnityEngine
         /// </summary>
         public static GameObject Prefab(GameObject template)
         {
-            objects.RemoveAll(Hierarchy(template).Contains);
+            HashSet<GameObject> hierarchy = Hierarchy(template).ToHashSet();
+            objects.RemoveAll(hierarchy.Contains);
             return template;
         }
 
@@ -239,7 +240,7 @@ namespace UnityEngine
                 }
             }
             place?.Invoke(root.transform);
-            Wake(Hierarchy(root).ToList());
+            Wake(Hierarchy(root));
             return root;
         }
 
