@@ -117,17 +117,13 @@ public static class Scenes
         Add<Renderer>(ball);
         Add<Animator>(ball);
         Add<SphereCollider>(ball);
-        GameObject glass = Barrel("BottleGlass", null), shards = Obj("Shards", parent: glass);
-        Add<RandomRotation>(glass);
-        Add<BottleDestruble>(glass, "bottleChild", new[] { Obj("Shard1", active: false, parent: shards), Obj("Shard2", active: false, parent: shards) });
-        Obj("BottleParent", parent: glass);
         GameObject[] stacks = { Template("BarrelStack1"), Template("BarrelStack2") };
         Barrel("BottleBlast", stacks[0]).tag = "BlastBarrel";
         Barrel("Bottle1", stacks[0]);
         Barrel("Bottle2", stacks[0]);
         Barrel("Bottle3", stacks[0]);
-        glass.transform.SetParent(stacks[1].transform);
         Barrel("Bottle4", stacks[1]);
+        Barrel("Bottle5", stacks[1]);
 
         GameObject regular = Template("TimelyBarrel_Regular"), minus = Template("MinusTimeBarrel"), timeUp = Template("TimeUpBarrel");
         Barrel(null, regular);
@@ -138,10 +134,15 @@ public static class Scenes
         Barrel(null, timeUp);
         Add<RandomRotation>(timeUp);
         Add<TimeUp>(timeUp);
+        GameObject glass = Template("BottleGlass"), shards = Obj("Shards", parent: glass);
+        Barrel(null, glass);
+        Add<RandomRotation>(glass);
+        Add<BottleDestruble>(glass, "bottleChild", new[] { Obj("Shard1", active: false, parent: shards), Obj("Shard2", active: false, parent: shards) });
+        Obj("BottleParent", parent: glass);
         GameObject indicator = Template("LevelIndicator");
         Add<Renderer>(indicator);
         Add<SpawnController>(Obj("SpawnController"), "BallPrefab", ball, "BarrelsPrefab", stacks,
-            "BonusBarrelPrefab_TimeBased", new[] { minus, timeUp }, "NormalBarrelPrefab", regular,
+            "BonusBarrelPrefab_TimeBased", new[] { minus, timeUp, glass }, "NormalBarrelPrefab", regular,
             "LevelIndicatorPrefab", indicator, "LevelIndicatorParent", Obj("LevelIndicatorParent"),
             "FinalBallMaterial", Mat("FinalBall"), "NormalBallMaterial", Mat("NormalBall"), "TimeGPBallMaterial", Mat("TimeBall"),
             "BarrelSpawnPoint", Enumerable.Range(-1, 3).Select(i => Obj("BarrelSpawnPoint", position: new Vector3(i * 2f, 3f, 30f))).ToArray(),

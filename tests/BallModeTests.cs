@@ -81,17 +81,6 @@ public class BallModeTests : Play
     }
 
     [Fact]
-    public void ABottleHitShattersIntoItsShards()
-    {
-        BallMode();
-        NextLevel();
-        Run("hit Ball(Clone) BottleGlass");
-        Assert.False(Active("BottleParent"));
-        Assert.True(Active("Shard1") && Active("Shard2"));
-        Assert.False(Find("BottleGlass").GetComponent<RandomRotation>().enabled);
-    }
-
-    [Fact]
     public void AClearedStackOffersTheNextLevelWithAnAdAndTheNextStack()
     {
         BallMode();

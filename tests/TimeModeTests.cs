@@ -80,6 +80,18 @@ public class TimeModeTests : Play
     }
 
     [Fact]
+    public void ABottleHitShattersIntoItsShardsWithoutScoring()
+    {
+        TimeMode();
+        Transform bottle = Spawn("BottleGlass").transform;
+        Run("hit Ball(Clone) BottleGlass(Clone)");
+        Assert.False(bottle.FindChild("BottleParent").gameObject.activeInHierarchy);
+        Assert.True(bottle.FindChild("Shards").GetChild(0).gameObject.activeInHierarchy);
+        Assert.False(bottle.GetComponent<RandomRotation>().enabled);
+        Assert.Equal("0", Text("ScoreText"));
+    }
+
+    [Fact]
     public void MinusTimeTakesFiveSecondsOnceTimeUpEndsTheGameAndTheRingAddsFive()
     {
         TimeMode();
