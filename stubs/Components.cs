@@ -59,16 +59,10 @@ namespace UnityEngine
         public string text;
     }
 
-    /// <summary>
-    /// Keeps the state last played.
-    /// </summary>
     public class Animator : Behaviour
     {
-        public string state;
-
         public void Play(string stateName)
         {
-            state = stateName;
         }
 
         public void StopPlayback()
@@ -77,11 +71,11 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keeps what it played last and how often it played.
+    /// Counts how often it played.
     /// </summary>
     public class AudioSource : Behaviour
     {
-        public AudioClip clip, lastPlayed;
+        public AudioClip clip;
         public int timesPlayed;
         public bool mute;
 
@@ -92,7 +86,6 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip oneShot)
         {
-            lastPlayed = oneShot;
             timesPlayed++;
         }
     }
