@@ -93,12 +93,12 @@ public class BallController : MonoBehaviour {
       // Tilts the ball 4 degrees per drag frame toward the direction of movement.
       if (transform.position.x < TempX) {
 
-        transform.Rotate (transform.rotation.x, transform.rotation.y, 4.0f);
+        transform.Rotate (0f, 0f, 4.0f);
 
       }
       else if (transform.position.x > TempX) {
 
-        transform.Rotate (transform.rotation.x, transform.rotation.y, -4.0f);
+        transform.Rotate (0f, 0f, -4.0f);
 
       }
 

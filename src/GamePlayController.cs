@@ -149,6 +149,7 @@ public class GamePlayController : MonoBehaviour {
 		VariableManager.instance.isInsrtucationOpen = false;
 
 		instructions [instructionCount].SetActive (false);
+		instructionText [instructionCount].SetActive (false);
 
 		InstructionPanel.GetComponent<Animator> ().Play ("MainInstructionPanelOut");
 		StartCoroutine (WaitToCloseInstructionPanel ());

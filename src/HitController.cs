@@ -166,7 +166,7 @@ public class HitController : MonoBehaviour {
 				}
 			} else {   // for time based
 				
-				if (gameObject.name.Contains ("TimelyBarrel_Regular")) {
+				if (gameObject.name.Contains ("TimelyBarrel_Regular") && scoredOnce == false) {
 					// A regular barrel reaching the floor unscored breaks the combo: the
 					// multiplier drops back to 1 and its display hides.
 					VariableManager.instance.ScoreMultiplier = 1;

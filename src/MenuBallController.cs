@@ -77,11 +77,11 @@ public class MenuBallController : MonoBehaviour {
 			// Tilts the ball 4 degrees toward the drag direction to suggest rolling.
 			if (this.transform.position.x < TempX) 
 			{
-				this.transform.Rotate (this.transform.rotation.x, this.transform.rotation.y, 4);
+				this.transform.Rotate (0f, 0f, 4);
 			} 
 			else if(this.transform.position.x > TempX)
 			{
-				this.transform.Rotate (this.transform.rotation.x, this.transform.rotation.y, -4);
+				this.transform.Rotate (0f, 0f, -4);
 			}
 
 			TempX = this.transform.position.x;

@@ -326,7 +326,7 @@ public class SpawnController : MonoBehaviour
         // Integer overload: waits 3, 4 or 5 seconds. It reschedules itself indefinitely, spawning
         // only while time remains and the game is not paused.
         yield return new WaitForSeconds(Random.Range(3,6));
-        if (VariableManager.instance.minutes >=0 && VariableManager.instance.Seconds >0 
+        if ((VariableManager.instance.minutes >0 || VariableManager.instance.Seconds >0) 
             && VariableManager.instance.isPaused==false)
         {
             CreateBarrel();

@@ -41,6 +41,8 @@ public class GameplayTests : Play
         Run("tap OK", "wait 1.1");
         Assert.False(Active("InstructionPanel"));
         Assert.False(VariableManager.instance.isPaused);
+        Run("tap Information", "tap Next", "tap OK", "wait 1.1", "tap Information");
+        Assert.False(Active("InstructionText2"));
     }
 
     [Fact]

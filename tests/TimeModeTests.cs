@@ -70,6 +70,8 @@ public class TimeModeTests : Play
         Run("hit Ball(Clone) TimelyBarrel_Regular(Clone)");
         Assert.Equal("9", Text("ScoreText"));
         Assert.Equal(9, VariableManager.instance.ScoreMultiplier);
+        Run("enter TimelyBarrel_Regular(Clone) ScoreFloor");
+        Assert.Equal(9, VariableManager.instance.ScoreMultiplier);
         Spawn("TimelyBarrel_Regular");
         Run("enter TimelyBarrel_Regular(Clone) ScoreFloor");
         Assert.Equal(1, VariableManager.instance.ScoreMultiplier);
