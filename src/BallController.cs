@@ -187,8 +187,8 @@ public class BallController : MonoBehaviour {
   void OnCollisionEnter (Collision target) {
     if (target.gameObject.CompareTag ("BlastBarrel")) {
       SoundManager.instance.Sounds [4].Play ();
-      GameObject blastClone = Instantiate (VariableManager.instance.BlastObject, target.transform.position, Quaternion.identity) as GameObject;
-      GameObject blastTriggerClone = Instantiate (VariableManager.instance.BlastBarrelParticle, this.transform.position, Quaternion.identity) as GameObject;
+      GameObject blastClone = Instantiate (VariableManager.instance.BlastObject, target.transform.position, Quaternion.identity);
+      GameObject blastTriggerClone = Instantiate (VariableManager.instance.BlastBarrelParticle, this.transform.position, Quaternion.identity);
       // A random radius from 0.9 to 2.0 widens the blast so it can reach neighbouring barrels.
       this.transform.gameObject.GetComponent <SphereCollider>().radius = Random.Range (0.9f, 2.0f);
 

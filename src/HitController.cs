@@ -44,7 +44,7 @@ public class HitController : MonoBehaviour {
 
 				}
 
-				GameObject obj = Instantiate(VariableManager.instance.CylinderParticle, target.transform.position, Quaternion.identity) as GameObject;
+				GameObject obj = Instantiate(VariableManager.instance.CylinderParticle, target.transform.position, Quaternion.identity);
 				Destroy (obj, 1.5f);
 			}
 				

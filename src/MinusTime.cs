@@ -19,8 +19,7 @@ public class MinusTime : MonoBehaviour {
 		if (TimeMinus == false) {
 			SoundManager.instance.Sounds [14].Play ();
 			TimeMinus = true;
-			GameObject obj = Instantiate (VariableManager.instance._5MinusText, transform.position, Quaternion.identity)
-				as GameObject;
+			GameObject obj = Instantiate (VariableManager.instance._5MinusText, transform.position, Quaternion.identity);
 			Destroy (obj, 1.5f);
 			TimeController.instance.MinusFiveSeconds ();
 		}

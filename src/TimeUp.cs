@@ -20,8 +20,7 @@ public class TimeUp : MonoBehaviour {
 		if (TimeUpVariable == false) {
 			SoundManager.instance.Sounds [15].Play ();
 			TimeUpVariable = true;
-			GameObject obj = Instantiate (VariableManager.instance.TimeUpText, transform.position, Quaternion.identity)
-				as GameObject;
+			GameObject obj = Instantiate (VariableManager.instance.TimeUpText, transform.position, Quaternion.identity);
 			Destroy (obj, 1.5f);
 			TimeController.instance.TimeOver ();
 		}
