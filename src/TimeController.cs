@@ -45,8 +45,7 @@ public class TimeController : MonoBehaviour
 
 	void DisplayTime()
 	{
-		string SecondsText = string.Format("{0:00}:{1:00}",VariableManager.instance.minutes,VariableManager.instance.Seconds); 
-		VariableManager.instance.TimerText.text = SecondsText;
+		VariableManager.instance.TimerText.text = string.Format("{0:00}:{1:00}",VariableManager.instance.minutes,VariableManager.instance.Seconds);
 	}
 
 	public void AddExtraSeconds()
@@ -64,7 +63,6 @@ public class TimeController : MonoBehaviour
 
 	public void MinusFiveSeconds()
 	{
-		int psd = 60;
 		VariableManager.instance.Seconds = VariableManager.instance.Seconds - 5;
 		// Borrows from minutes: 1:02 minus 5 gives 0:57. If no minute is left to borrow, the
 		// clock clamps to 0 and the game ends.
@@ -73,8 +71,7 @@ public class TimeController : MonoBehaviour
 			if (VariableManager.instance.minutes > 0)
 			{
 				VariableManager.instance.minutes--;
-				psd = psd + VariableManager.instance.Seconds;
-				VariableManager.instance.Seconds = psd;
+				VariableManager.instance.Seconds = VariableManager.instance.Seconds + 60;
 			}
 			else 
 			{
