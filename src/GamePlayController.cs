@@ -228,12 +228,12 @@ public class GamePlayController : MonoBehaviour {
 	}
 
 
-	IEnumerator BlurEffect(bool flag, float _wait, GameObject cuurent) {
+	IEnumerator BlurEffect(bool flag, float _wait, GameObject current) {
 		yield return new WaitForSeconds (_wait);
 		VariableManager.instance.FrontPanel3D.SetActive (flag);
 
 		if (flag) {
-			cuurent.transform.parent.GetComponent <Rigidbody> ().velocity = new Vector3 (5f, 5f, 5f);
+			current.transform.parent.GetComponent <Rigidbody> ().velocity = new Vector3 (5f, 5f, 5f);
 		}
 			
 	}

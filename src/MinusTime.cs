@@ -9,12 +9,12 @@ public class MinusTime : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter(Collision target){
 		if (target.gameObject.CompareTag ("Player")) {
-			MinusFiveSconds ();
+			MinusFiveSeconds ();
 
 		}
 	}
 
-	void MinusFiveSconds() {
+	void MinusFiveSeconds() {
 		// Set before the effect so repeated collisions subtract time only once.
 		if (TimeMinus == false) {
 			SoundManager.instance.Sounds [14].Play ();

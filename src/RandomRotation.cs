@@ -5,7 +5,7 @@ public class RandomRotation : MonoBehaviour
 		float degreeX, degreeY, degreeZ;
 	Rigidbody rb;
 
-	bool kinmaticTrueDone, KinematicFalseDone;
+	bool kinematicTrueDone, KinematicFalseDone;
 
 		// Use this for initialization
 		void Start ()
@@ -30,7 +30,7 @@ public class RandomRotation : MonoBehaviour
 		 // Physics freezes while paused so the object hangs in place and resumes on unpause.
 		 if (VariableManager.instance.isPaused) {
 
-				kinmaticTrueDone = true;
+				kinematicTrueDone = true;
 				rb.isKinematic = true;
 			} else if (!VariableManager.instance.isPaused) {
 				KinematicFalseDone = true;

@@ -9,12 +9,12 @@ public class TimeUp : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter(Collision target){
 		if (target.gameObject.CompareTag ("Player")) {
-			TImeUpMethod ();
+			TimeUpMethod ();
 
 		}
 	}
 
-	void TImeUpMethod() {
+	void TimeUpMethod() {
 		
 		// One-shot guard so multiple contacts do not repeat the sound, popup and call.
 		if (TimeUpVariable == false) {
